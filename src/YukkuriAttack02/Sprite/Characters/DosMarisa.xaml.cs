@@ -1,0 +1,105 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using Model = YukkuriAttack02.Model;
+
+/// <summary>
+/// dos marisa sprite for xap
+/// </summary>
+namespace YukkuriAttack02.Sprite.Characters
+{
+    public partial class DosMarisa : UserControl
+    {
+        private double drawPosY;
+        private double drawPosX;
+
+        /// <summary>
+        /// initialize dos marisa sprite
+        /// </summary>
+        /// <param name="Reimu"></param>
+        public DosMarisa(Model.Characters.DosMarisa Reimu)
+        {
+            // InitializeComponent runs first so that Width and Height come from the XAML.
+            InitializeComponent();
+
+            // The sprite subscribes to Moved, registers itself with the model, and draws once so
+            // it starts in place.
+            Reimu.Moved += new System.EventHandler(_model_moved);
+            this.drawPosY = -this.Height;
+            this.drawPosX = -0.5 * this.Width;
+            Reimu.usercontrol = this;
+
+
+            this.SetProperty(Reimu);
+        }
+
+        private void _model_moved(object sender, EventArgs e)
+        {
+            SetProperty((Model.Characters.DosMarisa)sender);
+        }
+
+        /// <summary>
+        /// This method shows one image per status, mirrors the sprite for direction, and sets the Z
+        /// index from Y so that lower sprites draw in front.
+        /// </summary>
+        private void SetProperty(Model.Characters.DosMarisa Reimu)
+        {
+            // change img
+            switch (Reimu.status)
+            {
+                case Model.Characters.Yukkuri.Status.moving:
+                    // This hop is twice the height used by the other characters: |cos(substatus ×
+                    // 3°)| × 50, from 0 to 50 px. Substatus 0 gives 50 and 30 gives 0.
+                    double top = Math.Abs(Math.Cos(((double)Reimu.substatus) * 3 * Math.PI / (180)) * 50);
+                    this.ImageMoving.SetValue(Canvas.TopProperty, -top);
+
+                    this.ImageMoving.Visibility = Visibility.Visible;
+                    this.ImageEating.Visibility = Visibility.Collapsed;
+                    this.ImageDamaging.Visibility = Visibility.Collapsed;
+                    break;
+                case Model.Characters.Yukkuri.Status.eating:
+                    ScaleTransform scale = new ScaleTransform();
+                    // The pulse scales to 1 + 0.2·cos(substatus × 4°), between 0.8 and 1.2.
+                    // Substatus 0 gives 1.2 and 45 gives 0.8.
+                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
+                    this.ImageEating.RenderTransform = scale;
+
+                    this.ImageMoving.Visibility = Visibility.Collapsed;
+                    this.ImageEating.Visibility = Visibility.Visible;
+                    this.ImageDamaging.Visibility = Visibility.Collapsed;
+                    break;
+                case Model.Characters.Yukkuri.Status.damaging:
+                    this.ImageMoving.Visibility = Visibility.Collapsed;
+                    this.ImageEating.Visibility = Visibility.Collapsed;
+                    this.ImageDamaging.Visibility = Visibility.Visible;
+                    break;
+            }
+ 
+            
+
+            // img direction
+            ScaleTransform animation = new ScaleTransform();
+            switch (Reimu.direction)
+            {
+                case Model.Characters.Yukkuri.Direction.right:
+                    // The artwork faces left; -1 mirrors it.
+                    animation.ScaleX = -1;
+                    break;
+                case Model.Characters.Yukkuri.Direction.left:
+                    animation.ScaleX = 1;
+                    break;
+            }
+            // The flip is centred on half the width so the sprite stays in place.
+            animation.CenterX = this.Width / 2;
+            this.RenderTransform = animation;
+
+            // position
+            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(Reimu.position.Y));
+            this.SetValue(Canvas.LeftProperty, Reimu.position.X + this.drawPosX);
+            this.SetValue(Canvas.TopProperty, Reimu.position.Y + this.drawPosY);
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using YukkuriAttack02.Model.Characters;
+
+namespace YukkuriAttack02.Sprite.Characters
+{
+    public partial class Matsuba : UserControl
+    {
+        // 画像表示位置の補正量
+        double drawPosY;
+        /// <summary>
+        /// Offsets that turn the sprite's top-left corner into its bottom-centre anchor.
+        /// </summary>
+        double drawPosX;
+
+        /// <summary>
+        /// ゆっくりマツバさんのユーザーコントロールクラス
+        /// Modelの描画を行い、Click→Modelのやられメソッドを呼び出す。
+        /// </summary>
+        public Matsuba(YukkuriAttack02.Model.Characters.Matsuba Reimu)
+        {
+            // XAMLで定義された情報の読み込み
+            InitializeComponent();
+
+            // --------- 以下カスタマイズ部分 ---------
+
+            Reimu.Moved += new EventHandler(_model_moved);
+
+            // Reads Height and Width as set after InitializeComponent; if they are unset (NaN),
+            // every later position comes out as NaN.
+            drawPosY = -this.Height;
+            drawPosX = -0.5 * this.Width;   // 画像の横幅の半分だけずらす。
+
+            // The model keeps a reference back to this view.
+            Reimu.usercontrol = this;
+
+            // Draws once right away, so the sprite is correct before the first Moved event.
+            SetProperty(Reimu);
+        }
+
+        private void _model_moved(object sender, EventArgs e)
+        {
+            // Sender is cast to the model type, so this handler must only be attached to Matsuba
+            // models.
+            SetProperty((YukkuriAttack02.Model.Characters.Matsuba) sender);
+        }
+
+        private void SetProperty(YukkuriAttack02.Model.Characters.Matsuba Reimu)
+        {
+            // 画像の変更を引き受ける
+            switch (Reimu.status)
+            {
+                // 通常
+                case Yukkuri.Status.moving:
+                    ImageMoving.Visibility = System.Windows.Visibility.Visible;
+                    ImageEating.Visibility = System.Windows.Visibility.Collapsed;
+                    ImageDamaging.Visibility = System.Windows.Visibility.Collapsed;
+                    break;
+
+                // 回復
+                case Yukkuri.Status.eating:
+                    ScaleTransform scaleTransform02 = new ScaleTransform();
+                    // Pulses between 0.8 and 1.2 times size; the full cycle takes 90 substatus
+                    // steps, at 4 degrees per step.
+                    scaleTransform02.ScaleX = 1.0 + 0.2 * Math.Cos(Reimu.substatus * 4 * Math.PI / 180);
+                    scaleTransform02.ScaleY = 1.0 + 0.2 * Math.Cos(Reimu.substatus * 4 * Math.PI / 180);
+                    ImageEating.RenderTransform = scaleTransform02;
+
+                    ImageMoving.Visibility = System.Windows.Visibility.Collapsed;
+                    ImageEating.Visibility = System.Windows.Visibility.Visible;
+                    ImageDamaging.Visibility = System.Windows.Visibility.Collapsed;
+                    break;
+
+                // やられ
+                case Yukkuri.Status.damaging:
+                    ImageMoving.Visibility = System.Windows.Visibility.Collapsed;
+                    ImageEating.Visibility = System.Windows.Visibility.Collapsed;
+                    ImageDamaging.Visibility = System.Windows.Visibility.Visible;
+                    break;
+            }
+
+            ScaleTransform scaleTransform = new ScaleTransform();
+            // Any other direction leaves ScaleX at its default of 1.
+            switch (Reimu.direction)
+            {
+                //進行方向左向き
+                case Yukkuri.Direction.right:
+                    // A scale of -1 mirrors the sprite; CenterX at half the width keeps the
+                    // mirrored image in place.
+                    scaleTransform.ScaleX = -1.0;
+                    break;
+
+                //進行方向右向き
+                case Yukkuri.Direction.left:
+                    scaleTransform.ScaleX = 1.0;
+                    break;
+            }
+            scaleTransform.CenterX = this.Width / 2.0;
+            RenderTransform = scaleTransform;
+
+            // 座標位置の変更を引き受ける
+            SetValue(Canvas.ZIndexProperty, System.Convert.ToInt32(Reimu.position.Y));
+            SetValue(Canvas.LeftProperty, Reimu.position.X + drawPosX);
+            SetValue(Canvas.TopProperty, Reimu.position.Y + drawPosY);
+
+        }
+
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using Model = YukkuriAttack02.Model;
+
+/// <summary>
+/// reimu sprite for xap
+/// </summary>
+namespace YukkuriAttack02.Sprite.Characters
+{
+    public partial class Reimu : UserControl
+    {
+        /// <summary>
+        /// These offsets make the model position the bottom-centre of the control. With Width 60
+        /// and Height 50, for example, they are -30 and -50.
+        /// </summary>
+        private double drawPosY;
+        private double drawPosX;
+
+        /// <summary>
+        /// initialize reimu sprite
+        /// </summary>
+        /// <param name="Reimu"></param>
+        public Reimu(Model.Characters.Reimu Reimu)
+        {
+            InitializeComponent();
+
+            // The sprite subscribes to Moved, registers itself with the model, and then draws once
+            // so it starts in place.
+            Reimu.Moved += new System.EventHandler(_model_moved);
+            this.drawPosY = -this.Height;
+            this.drawPosX = -0.5 * this.Width;
+            Reimu.usercontrol = this;
+
+
+            this.SetProperty(Reimu);
+        }
+
+        private void _model_moved(object sender, EventArgs e)
+        {
+            SetProperty((Model.Characters.Reimu)sender);
+        }
+
+        /// <summary>
+        /// Whatever the status, only the moving image is shown, so this character never switches to
+        /// its eating or hurt look.
+        /// </summary>
+        private void SetProperty(Model.Characters.Reimu Reimu)
+        {
+            // change img
+            double top = Math.Abs(Math.Cos(((double)Reimu.substatus) * 3 * Math.PI / (180)) * 25);
+            // The hop is |cos(substatus × 3°)| × 25 px, so substatus 0 gives 25 px up and 30 gives
+            // 0.
+            this.ImageMoving.SetValue(Canvas.TopProperty, -top);
+            this.ImageMoving.Visibility = Visibility.Visible;
+            this.ImageEating.Visibility = Visibility.Collapsed;
+            this.ImageDamaging.Visibility = Visibility.Collapsed;
+
+            // img direction
+            ScaleTransform animation = new ScaleTransform();
+            switch (Reimu.direction)
+            {
+                case Model.Characters.Yukkuri.Direction.right:
+                    // The artwork faces left; -1 mirrors it about the centre set below.
+                    animation.ScaleX = -1;
+                    break;
+                case Model.Characters.Yukkuri.Direction.left:
+                    animation.ScaleX = 1;
+                    break;
+            }
+            animation.CenterX = this.Width / 2;
+            this.RenderTransform = animation;
+
+            // position
+            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(Reimu.position.Y));
+            // The Z index is set from Y just above, so sprites lower on the field draw in front.
+            this.SetValue(Canvas.LeftProperty, Reimu.position.X + this.drawPosX);
+            this.SetValue(Canvas.TopProperty, Reimu.position.Y + this.drawPosY);
+        }
+    }
+}
