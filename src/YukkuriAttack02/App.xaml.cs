@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using YukkuriAttack02.Model;
 using System.Windows.Threading;
 using System.Windows.Browser;
-using YukkuriAttack02.Model.Exceptions;
 
 namespace YukkuriAttack02
 {

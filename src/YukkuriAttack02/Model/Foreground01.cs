@@ -10,5 +10,9 @@ namespace YukkuriAttack02.Model
             OnMoved(this);
         }
 
+        public override void Remove()
+        {
+        }
+
     }
 }

@@ -1,5 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using YukkuriAttack02.Model.Effect;
+using YukkuriAttack02.Sprite.Effects;
+using GameHelper.Collisions;
 
 namespace YukkuriAttack02.Model.Characters
 {
@@ -8,41 +15,50 @@ namespace YukkuriAttack02.Model.Characters
     /// </summary>
     public class DosMarisa : Yukkuri
     {
-        private double radian;
-        private System.Random random = new System.Random();
+
+        Random random = new Random();
 
         /// <summary>
-        /// initialize dos marisa model
+        /// コンストラクタ
         /// </summary>
         public DosMarisa()
         {
-            // Speed is 3, and the heading is +45° or -45° at random. The hit circle is widened to
-            // radius 25 on the base's CollisionCircle.
-            this.speed = 3;
-            switch (random.Next(2))
+            // Slower and larger than the others: speed 2 and radius 50, twice Marisa's 25.
+            speed = 2;
+            // radian is not declared in this class, so it must come from the base class.
+            switch(random.Next(2))
             {
                 case 0:
-                    this.radian = Math.PI / 4;
+                    radian = 45d * Math.PI / 180d;
                     break;
+
                 case 1:
-                    this.radian = -Math.PI / 4;
+                    radian = -45d * Math.PI / 180d;
                     break;
             }
-            ((GameHelper.Collisions.CollisionCircle)this.collision).radius = 25;
+            ((CollisionCircle)collision).radius = 50;
+            // Takes four hits before it dies.
+            life = 4;
         }
 
+        /// <summary>
+        /// 死亡時エフェクターを作成する
+        /// </summary>
         public override void MakeDeadEffect()
         {
-            // The effect is placed at the spot where the character was beaten. It uses the
-            // DeadReimu effect sprite.
-            Effect.Effect tmpEffect = new Effect.Effect();
-            tmpEffect.position = this.position;
-            Sprite.Effects.DeadReimu effect = new Sprite.Effects.DeadReimu(tmpEffect);
-            // The effect model goes into InstancesEffect and its sprite onto the screen.
-            GameScreen.Instance.InstancesEffect.Add(tmpEffect);
-            GameScreen.Instance.AddEffect(effect);
+            YukkuriAttack02.Model.Effect.Effect effects = new YukkuriAttack02.Model.Effect.Effect();
+            effects.position = this.position;
+            // The effect model is positioned before its view is built, so the view starts in the
+            // right place.
+            DeadDosMarisa deaddosmarisa = new DeadDosMarisa(effects);
+
+            GameScreen.Instance.InstancesEffect.Add(effects);
+            GameScreen.Instance.AddEffect(deaddosmarisa);
         }
 
+        /// <summary>
+        /// 削除する
+        /// </summary>
         public override void Remove()
         {
             base.Remove();
