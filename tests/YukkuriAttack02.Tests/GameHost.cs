@@ -15,6 +15,9 @@ namespace YukkuriAttack02.Tests
 
         public string Source { get; set; }
 
+        /// <summary>The folder the game runs from: the tests' own, or a copy with other stage data.</summary>
+        private string package = AppContext.BaseDirectory;
+
         public string Out { get; private set; }
 
         public string Error { get; private set; }
@@ -28,7 +31,7 @@ namespace YukkuriAttack02.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
-            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "SilverlightHost.dll"));
+            start.ArgumentList.Add(Path.Combine(package, "SilverlightHost.dll"));
             if (Source != null)
             {
                 start.ArgumentList.Add("--source");
@@ -40,13 +43,35 @@ namespace YukkuriAttack02.Tests
             {
                 var output = host.StandardOutput.ReadToEndAsync();
                 var error = host.StandardError.ReadToEndAsync();
-                host.StandardInput.Write(string.Join("\n", commands) + "\n");
+                foreach (string command in commands) host.StandardInput.WriteLine(command);
                 host.StandardInput.Close();
                 Assert.True(host.WaitForExit(120000), "the host did not stop");
                 Out = output.Result;
                 Error = error.Result;
                 Assert.True(host.ExitCode == 0, "the host failed: " + Error);
             }
+            return this;
+        }
+
+        /// <summary>Runs the game from a copy of its package that holds these stages instead.</summary>
+        public GameHost WithStageData(string xml)
+        {
+            package = Directory.CreateTempSubdirectory("yukkuri-package").FullName;
+            foreach (string file in Directory.GetFiles(AppContext.BaseDirectory))
+            {
+                File.Copy(file, Path.Combine(package, Path.GetFileName(file)));
+            }
+            Directory.CreateDirectory(Path.Combine(package, "Def"));
+            File.WriteAllText(Path.Combine(package, "Def", "StageData.xml"), xml);
+            return this;
+        }
+
+        /// <summary>Stores a best score in the game's isolated storage, which a first run creates.</summary>
+        public GameHost WithBestScore(string score)
+        {
+            Run();
+            string store = Directory.GetDirectories(Home, "AppFiles", SearchOption.AllDirectories)[0];
+            File.WriteAllText(Path.Combine(store, "yukkuri02_highscore.txt"), score + "\n");
             return this;
         }
 

@@ -29,8 +29,7 @@ namespace YukkuriAttack02.Sprite.Characters
 
             Reimu.Moved += new EventHandler(_model_moved);
 
-            // Reads Height and Width as set after InitializeComponent; if they are unset (NaN),
-            // every later position comes out as NaN.
+            // Reads the Height and Width that the XAML sets, so it must follow InitializeComponent.
             drawPosY = -this.Height;
             drawPosX = -0.5 * this.Width;   // 画像の横幅の半分だけずらす。
 

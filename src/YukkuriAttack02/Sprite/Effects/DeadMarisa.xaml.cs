@@ -20,6 +20,7 @@ namespace YukkuriAttack02.Sprite.Effects
             InitializeComponent();
             drawPosY = -Height;
             drawPosX = 0 - Width * 0.50;
+            ef.usercontrol = this;
             SetProperty(ef);
 
             Storyboard1.Begin();

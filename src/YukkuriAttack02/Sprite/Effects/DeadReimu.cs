@@ -21,6 +21,7 @@ namespace YukkuriAttack02.Sprite.Effects
             this.drawPosY = -Height;
             this.drawPosX = -0.5 * Width;
 
+            ef.usercontrol = this;
             this.SetProperty(ef);
             this.Storyboard1.Begin();
         }
