@@ -68,6 +68,7 @@ namespace GameHelper
 
         public Ranking()
         {
+            client.BaseAddress = Application.Current.Host.Source.AbsoluteUri;
             client.UploadStringCompleted += client_UploadStringCompleted;
         }
 
