@@ -20,9 +20,9 @@ namespace System.Windows.Controls
             get { return content; }
             set
             {
-                Detach(content as FrameworkElement);
+                object old = content;
                 content = value;
-                Attach(value as FrameworkElement);
+                ReplaceChild(old, value);
             }
         }
 
@@ -41,9 +41,9 @@ namespace System.Windows.Controls
             get { return content; }
             set
             {
-                Detach(content as FrameworkElement);
+                object old = content;
                 content = value;
-                Attach(value as FrameworkElement);
+                ReplaceChild(old, value);
             }
         }
 
@@ -72,13 +72,13 @@ namespace System.Windows.Controls
         public void Add(UIElement element)
         {
             items.Add(element);
-            owner.Attach(element as FrameworkElement);
+            owner.ReplaceChild(null, element);
         }
 
         public bool Remove(UIElement element)
         {
             if (!items.Remove(element)) return false;
-            FrameworkElement.Detach(element as FrameworkElement);
+            owner.ReplaceChild(element, null);
             return true;
         }
 

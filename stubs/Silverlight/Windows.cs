@@ -25,13 +25,12 @@ namespace System.Windows
 
     public class DependencyProperty
     {
-        internal string Name;
         internal Type PropertyType;
         internal object DefaultValue;
 
         public static DependencyProperty RegisterAttached(string name, Type propertyType, Type ownerType, object defaultValue)
         {
-            return new DependencyProperty { Name = name, PropertyType = propertyType, DefaultValue = defaultValue };
+            return new DependencyProperty { PropertyType = propertyType, DefaultValue = defaultValue };
         }
     }
 
@@ -60,7 +59,6 @@ namespace System.Windows
 
     public class ExceptionRoutedEventArgs : RoutedEventArgs
     {
-        public Exception ErrorException { get; internal set; }
     }
 
     public class UIElement : DependencyObject
@@ -109,18 +107,19 @@ namespace System.Windows
         /// <summary>The elements this one holds in the tree.</summary>
         internal virtual IEnumerable<FrameworkElement> LogicalChildren() { yield break; }
 
-        internal void Attach(FrameworkElement child)
+        /// <summary>Takes the old child out of the tree and puts the new one in, raising its Loaded when this element is loaded.</summary>
+        internal void ReplaceChild(object oldChild, object newChild)
         {
-            if (child == null) return;
-            child.Parent = this;
-            if (IsLoaded) child.EnterTree();
-        }
-
-        internal static void Detach(FrameworkElement child)
-        {
-            if (child == null) return;
-            child.Parent = null;
-            child.LeaveTree();
+            if (oldChild is FrameworkElement old)
+            {
+                old.Parent = null;
+                old.LeaveTree();
+            }
+            if (newChild is FrameworkElement child)
+            {
+                child.Parent = this;
+                if (IsLoaded) child.EnterTree();
+            }
         }
 
         internal void EnterTree()

@@ -45,7 +45,6 @@ namespace System.Windows.Markup
                     continue;
                 }
                 int dot = name.IndexOf('.');
-                EventInfo ev = target.GetType().GetEvent(name);
                 if (dot > 0)
                 {
                     // Owner.Property sets an attached property.
@@ -53,7 +52,7 @@ namespace System.Windows.Markup
                     var dp = (DependencyProperty)owner.GetField(name.Substring(dot + 1) + "Property").GetValue(null);
                     ((DependencyObject)target).SetValue(dp, Convert(attribute.Value, dp.PropertyType));
                 }
-                else if (ev != null)
+                else if (target.GetType().GetEvent(name) is EventInfo ev)
                 {
                     MethodInfo handler = component.GetType().GetMethod(attribute.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                     ev.AddEventHandler(target, Delegate.CreateDelegate(ev.EventHandlerType, component, handler));
