@@ -13,6 +13,7 @@ namespace YukkuriAttack02.Tests
             Assert.Contains("TextBlock #TextBlockHighScore Visible text=\"10,000\"", page);
             Assert.Contains("Button #StartButton Visible content=\"Start\"", page);
             Assert.Contains("Button #HighScoreButton Visible content=\"High Score\"", page);
+            Assert.Contains("FormPostingHighScore #HighScoreControl Collapsed", page);
         }
 
         [Fact]
