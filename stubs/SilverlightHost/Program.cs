@@ -138,9 +138,19 @@ namespace SilverlightHost
 
         private T Find<T>(string name, Func<T, bool> usable) where T : FrameworkElement
         {
-            T found = Descendants((FrameworkElement)app.RootVisual).OfType<T>().FirstOrDefault(e => e.Name == name && usable(e));
+            T found = Descendants((FrameworkElement)app.RootVisual).OfType<T>().FirstOrDefault(e => e.Name == name && usable(e) && Shows(e));
             if (found == null) Console.Error.WriteLine("no " + typeof(T).Name + " named " + name);
             return found;
+        }
+
+        /// <summary>Whether the element and every element above it are visible.</summary>
+        private static bool Shows(FrameworkElement element)
+        {
+            for (FrameworkElement e = element; e != null; e = e.Parent as FrameworkElement)
+            {
+                if (e.Visibility != Visibility.Visible) return false;
+            }
+            return true;
         }
 
         private static IEnumerable<FrameworkElement> Descendants(FrameworkElement element)

@@ -5,9 +5,9 @@ namespace YukkuriAttack02.Tests
     public class RankingTests
     {
         /// <summary>A game that ends all clear with 300 points, above the stored best of 200.</summary>
-        private static GameHost NewBestScore(RankingServer server)
+        private static GameHost NewBestScore(string source)
         {
-            return new GameHost { Source = server.Source }
+            return new GameHost { Source = source }
                 .WithStageData("<stages><stage><yu type=\"reimu\" x=\"320\" y=\"200\" /></stage></stages>")
                 .WithBestScore("200");
         }
@@ -19,7 +19,7 @@ namespace YukkuriAttack02.Tests
             {
                 server.Post("Bob", "12345");
                 server.Post("Carol", "50");
-                GameHost game = NewBestScore(server).Run(
+                GameHost game = NewBestScore(server.Source).Run(
                     "click StartButton", "wait 200", "type TextName Alice", "click BtnSubmit", "wait 30", "show",
                     "click ButtonClose", "show");
                 string[] pages = game.Out.Split("\n\n");
@@ -40,7 +40,7 @@ namespace YukkuriAttack02.Tests
         {
             using (var server = new RankingServer())
             {
-                GameHost game = NewBestScore(server).Run(
+                GameHost game = NewBestScore(server.Source).Run(
                     "click StartButton", "wait 200", "click BtnSubmit", "wait 30", "click BtnCancel", "show",
                     "click BtnToTitle", "click HighScoreButton", "wait 30", "show");
                 string[] pages = game.Out.Split("\n\n");
@@ -55,20 +55,14 @@ namespace YukkuriAttack02.Tests
         [Fact]
         public void AFailureIsShownAndSubmitCanBePressedAgain()
         {
-            // The title's form posts no score, which the server refuses.
+            // The server is down.
             string source;
-            using (var server = new RankingServer())
-            {
-                source = server.Source;
-                GameHost game = new GameHost { Source = source }.Run(
-                    "type TextName Alice", "click BtnSubmit", "wait 30", "click BtnSubmit", "wait 30");
-                Assert.Equal("ERROR\nERROR\n", game.Out);
-            }
+            using (var server = new RankingServer()) source = server.Source;
+            GameHost game = NewBestScore(source).Run(
+                "click StartButton", "wait 200", "type TextName Alice", "click BtnSubmit", "wait 30", "click BtnSubmit", "wait 30");
 
-            // Then the server is down.
-            GameHost down = new GameHost { Source = source }.Run(
-                "type TextName Alice", "click BtnSubmit", "wait 30", "click BtnSubmit", "wait 30");
-            Assert.Equal(2, down.Out.Split("System.Net.WebException").Length - 1);
+            Assert.Equal(2, game.Out.Split("System.Net.WebException").Length - 1);
+            Assert.Equal("", game.Error);
         }
 
         [Fact]
