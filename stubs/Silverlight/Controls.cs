@@ -148,8 +148,10 @@ namespace System.Windows.Controls
             source = stream ?? throw new ArgumentNullException(nameof(stream));
         }
 
+        /// <summary>Nothing is played, so the clip ends at once.</summary>
         public void Play()
         {
+            Deployment.Current.Dispatcher.BeginInvoke(() => MediaEnded?.Invoke(this, new RoutedEventArgs()));
         }
     }
 }

@@ -47,7 +47,6 @@ namespace YukkuriAttack02.Tests
             Assert.DoesNotContain("        Reimu Visible left=295 top=150", pages[1]);
             Assert.Contains("TextBlock #ScoreText Visible left=10 top=10 text=\"100\"", pages[1]);
             Assert.Contains("        DeadReimu Visible left=288 top=136", pages[1]);
-            Assert.Contains("      MediaElement Visible", pages[1]);
             Assert.DoesNotContain("DeadReimu Visible left=288 top=136", pages[2]);
 
             Match bonus = Regex.Match(pages[3], "text=\"You got a bonus (\\d+) !!\"");
@@ -56,6 +55,9 @@ namespace YukkuriAttack02.Tests
             Assert.Contains("TextBlock #ScoreText Visible left=10 top=10 text=\"" + score + "\"", pages[3]);
             Assert.Contains("text=\"Stage 2\"", pages[3]);
             Assert.Equal(4, Count(pages[3], "        Reimu Visible"));
+
+            // Each kill's sound has ended and left the page.
+            Assert.DoesNotContain("MediaElement", game.Out);
         }
 
         [Fact]
