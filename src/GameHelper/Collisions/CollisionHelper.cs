@@ -24,8 +24,9 @@ namespace GameHelper.Collisions
             // A null on either side means no hit, which also ends the recursion down the lists.
             if (a == null || b == null)
                 return false;
+            // A pair not to be checked is skipped, but the rest of either list is still tried.
             if (!a.IsToCheck || !b.IsToCheck)	// チェック対象外の場合はスキップ
-                return false;
+                return IsHit(a, b.next) || IsHit(a.next, b);
 
             //
             // 当たり判定のタイプ別に、当たり判定を実行する
