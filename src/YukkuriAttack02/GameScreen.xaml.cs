@@ -338,14 +338,16 @@ namespace YukkuriAttack02
                         }
                         else if (ball.radian < Math.Atan2(kimemaru.position.Y - ball.position.Y, kimemaru.position.X - ball.position.X))
                         {
-                            // Sends the ball away from the paddle centre; the clamp caps how steep
-                            // the off-centre rebound may be.
+                            // Sends the ball away from the paddle centre, as a heading in 0..2*PI; the
+                            // clamp keeps the rebound at least 15 degrees above horizontal.
                             ball.radian = Math.Atan2(ball.position.Y - kimemaru.position.Y, ball.position.X - kimemaru.position.X);
+                            if (ball.radian < 0) ball.radian += 2 * Math.PI;
                             if (ball.radian > 11 * Math.PI / 6 + 15 * Math.PI / 180) ball.radian = 11 * Math.PI / 6 + 15 * Math.PI / 180;
                         }
                         else
                         {
                             ball.radian = Math.Atan2(ball.position.Y - kimemaru.position.Y, ball.position.X - kimemaru.position.X);
+                            if (ball.radian < 0) ball.radian += 2 * Math.PI;
                             if (ball.radian < 7 * Math.PI / 6 - 15 * Math.PI / 180) ball.radian = 7 * Math.PI / 6 - 15 * Math.PI / 180;
                         }
 

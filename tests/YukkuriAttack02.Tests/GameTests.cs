@@ -61,6 +61,19 @@ namespace YukkuriAttack02.Tests
         }
 
         [Fact]
+        public void ABallLandingLeftOfThePlayersCentreGoesBackUpAndLeft()
+        {
+            GameHost game = new GameHost()
+                .WithStageData("<stages><stage><yu type=\"reimu\" x=\"40\" y=\"40\" /></stage></stages>")
+                .Run("click StartButton", "wait 1", "mouse 345 420", "wait 90", "show");
+
+            // The ball falls straight onto the player's left half and goes back up away from its
+            // centre, not off flat to the left.
+            Assert.Contains("        KimeMaru Visible left=321 top=356", game.LastPage);
+            Assert.Contains("        Ball Visible left=267.06 top=247.04", game.LastPage);
+        }
+
+        [Fact]
         public void ALostBallCostsOneAndAfterTheLastTheGameIsOver()
         {
             GameHost game = new GameHost().Run(
