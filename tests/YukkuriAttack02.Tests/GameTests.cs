@@ -74,6 +74,21 @@ namespace YukkuriAttack02.Tests
         }
 
         [Fact]
+        public void AHitThatDoesNotKillShowsTheEnemyDamagedFor30Frames()
+        {
+            GameHost game = new GameHost()
+                .WithStageData("<stages><stage><yu type=\"dosmarisa\" x=\"320\" y=\"200\" /></stage></stages>")
+                .Run("click StartButton", "wait 101", "show", "wait 1", "show", "wait 29", "show", "wait 1", "show");
+            string[] pages = game.Out.Split("\n\n");
+
+            Assert.Contains("Image #ImageDamaging Collapsed", pages[0]);
+            Assert.Contains("Image #ImageDamaging Visible", pages[1]);
+            Assert.Contains("Image #ImageDamaging Visible", pages[2]);
+            Assert.Contains("Image #ImageDamaging Collapsed", pages[3]);
+            Assert.Contains("text=\"0\"", pages[3]);
+        }
+
+        [Fact]
         public void ALostBallCostsOneAndAfterTheLastTheGameIsOver()
         {
             GameHost game = new GameHost().Run(

@@ -79,7 +79,7 @@ namespace YukkuriAttack02.Model.Characters
         public void Update()
         {
             // Picks a new facing every 30 frames; an even roll out of six means left, so left and
-            // right are equally likely. Damage also ends at that tick.
+            // right are equally likely. Damage ends at the next such tick, 30 frames after the hit.
             if (substatus % 30 == 0)
             { 
                 if (random.Next(6) % 2 == 0)
@@ -90,7 +90,7 @@ namespace YukkuriAttack02.Model.Characters
                 {
                     this.direction = Direction.right;
                 }
-                if (this.status == Status.damaging)
+                if (this.status == Status.damaging && substatus > 0)
                 {
                     ToMoving();
                 }
