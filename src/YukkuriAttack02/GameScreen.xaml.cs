@@ -599,7 +599,12 @@ namespace YukkuriAttack02
             }
             System.Windows.Controls.MediaElement me = new System.Windows.Controls.MediaElement();
             me.Volume = 0.3;
-            me.SetSource(mp3);
+            // Each playback reads its own copy of the clip, so a sound can play again, or over itself.
+            System.IO.MemoryStream clip = new System.IO.MemoryStream();
+            mp3.Position = 0;
+            mp3.CopyTo(clip);
+            clip.Position = 0;
+            me.SetSource(clip);
             me.MediaEnded += new System.Windows.RoutedEventHandler(me_MediaEnded);
             LayoutRoot.Children.Add(me);
             me.MediaFailed += new EventHandler<ExceptionRoutedEventArgs>(me_MediaFailed);
@@ -608,6 +613,7 @@ namespace YukkuriAttack02
 
         private void me_MediaFailed(object sender, ExceptionRoutedEventArgs e)
         {
+            LayoutRoot.Children.Remove(sender as System.Windows.Controls.MediaElement);
         }
 
         private void me_MediaEnded(object sender, System.Windows.RoutedEventArgs e)

@@ -148,10 +148,25 @@ namespace System.Windows.Controls
             source = stream ?? throw new ArgumentNullException(nameof(stream));
         }
 
-        /// <summary>Nothing is played, so the clip ends at once.</summary>
+        /// <summary>
+        /// Nothing is heard: the clip is read through at once and ends. A clip with nothing left
+        /// to read fails, and the failure is reported on standard error.
+        /// </summary>
         public void Play()
         {
-            Deployment.Current.Dispatcher.BeginInvoke(() => MediaEnded?.Invoke(this, new RoutedEventArgs()));
+            Deployment.Current.Dispatcher.BeginInvoke(() =>
+            {
+                if (source.Read(new byte[1], 0, 1) > 0)
+                {
+                    source.CopyTo(Stream.Null);
+                    MediaEnded?.Invoke(this, new RoutedEventArgs());
+                }
+                else
+                {
+                    Console.Error.WriteLine("MediaElement: the clip has nothing left to read");
+                    MediaFailed?.Invoke(this, new ExceptionRoutedEventArgs());
+                }
+            });
         }
     }
 }

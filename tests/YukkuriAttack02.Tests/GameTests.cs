@@ -56,8 +56,9 @@ namespace YukkuriAttack02.Tests
             Assert.Contains("text=\"Stage 2\"", pages[3]);
             Assert.Equal(4, Count(pages[3], "        Reimu Visible"));
 
-            // Each kill's sound has ended and left the page.
+            // Each kill's sound, the Reimus' clip twice, has played, ended and left the page.
             Assert.DoesNotContain("MediaElement", game.Out);
+            Assert.DoesNotContain("MediaElement", game.Error);
         }
 
         [Fact]
