@@ -203,7 +203,7 @@ namespace YukkuriAttack02
             status = Status.Start;
         }
 
-        private void ToBeGamimg()
+        private void ToBeGaming()
         {
             substatus = 0;
             status = Status.Gaming;
@@ -422,7 +422,7 @@ namespace YukkuriAttack02
                 substatus++;
                 if (substatus == 60)
                 {
-                    ToBeGamimg();
+                    ToBeGaming();
                 }
             }
 
