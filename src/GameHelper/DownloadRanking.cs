@@ -123,10 +123,10 @@ namespace GameHelper
             try
             {
                 XDocument document = XDocument.Parse(e.Result);
-                var resultResponse = from ranking_response in document.Descendants("result")
+                var resultResponse = from result_response in document.Descendants("result")
                                    select new Result
                                    {
-                                       resultcode = ranking_response.Value,
+                                       resultcode = result_response.Value,
                                    };
 
                 List<Result> result = resultResponse.ToList();
@@ -137,18 +137,18 @@ namespace GameHelper
                 // order. A score of 1234567 is shown as "1,234,567".
                 if (result.Count() == 1 && result[0].resultcode == "OK")
                 {
-                    var bbsResponse = from bbs_response in document.Descendants("ranking")
+                    var rankingResponse = from ranking_response in document.Descendants("ranking")
                                       select new RankingData
                                       {
                                           // The query is evaluated once by ToList, so the
                                           // numbering starts at 1 each time.
                                           Rank = temprank++,
-                                          date = (string)bbs_response.Attribute("date"),
-                                          Name = (string)bbs_response.Attribute("name"),
-                                          Score = string.Format("{0}", uint.Parse((string)bbs_response.Attribute("score")).ToString("N0", CultureInfo.InvariantCulture)),
-                                          host = (string)bbs_response.Attribute("host"),
+                                          date = (string)ranking_response.Attribute("date"),
+                                          Name = (string)ranking_response.Attribute("name"),
+                                          Score = string.Format("{0}", uint.Parse((string)ranking_response.Attribute("score")).ToString("N0", CultureInfo.InvariantCulture)),
+                                          host = (string)ranking_response.Attribute("host"),
                                       };
-                    var resultList = bbsResponse.ToList();
+                    var resultList = rankingResponse.ToList();
                     this.OnReceive(resultList);
                 }
                 else if (result[0].resultcode != "OK")

@@ -34,21 +34,21 @@ namespace YukkuriAttack02.Def
                 XElement el = XElement.Load(reader);
 
                 IEnumerable<StageData> stageDatasQuery =
-                    from datas
+                    from stage
                         in el.Elements("stage")
                     select new StageData
                     {
                         data = (
-                        from tourist
-                        in datas.Elements("yu")
+                        from yu
+                        in stage.Elements("yu")
                         select new Data
                                {
                                    // Parsing ignores case, so "Reimu" and "reimu" both work; an
                                    // unknown name or a missing type attribute makes Enum.Parse
                                    // throw.
-                                   type = (YukkuriType)Enum.Parse(typeof(YukkuriType), (string)tourist.Attribute("type"), true),
-                                   x = (double)tourist.Attribute("x"),
-                                   y = (double)tourist.Attribute("y")
+                                   type = (YukkuriType)Enum.Parse(typeof(YukkuriType), (string)yu.Attribute("type"), true),
+                                   x = (double)yu.Attribute("x"),
+                                   y = (double)yu.Attribute("y")
                                }
                         ).ToList()
                     };

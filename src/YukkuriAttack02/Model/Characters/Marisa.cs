@@ -40,10 +40,10 @@ namespace YukkuriAttack02.Model.Characters
             effects.position = this.position;
             // The effect view is bound to the effect model, and both are registered with the game
             // screen below.
-            DeadMarisa deadreimu = new DeadMarisa(effects);
+            DeadMarisa deadmarisa = new DeadMarisa(effects);
 
             GameScreen.Instance.InstancesEffect.Add(effects);
-            GameScreen.Instance.AddEffect(deadreimu);
+            GameScreen.Instance.AddEffect(deadmarisa);
         }
 
         /// <summary>
