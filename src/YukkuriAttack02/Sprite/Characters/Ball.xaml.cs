@@ -19,19 +19,19 @@ namespace YukkuriAttack02.Sprite.Characters
         /// <summary>
         /// initialize ball sprite
         /// </summary>
-        /// <param name="Reimu"></param>
-        public Ball(Model.Characters.Ball Reimu)
+        /// <param name="model"></param>
+        public Ball(Model.Characters.Ball model)
         {
             InitializeComponent();
 
-            Reimu.Moved += new System.EventHandler(_model_moved);
+            model.Moved += new System.EventHandler(_model_moved);
             this.drawPosY = -this.Height;
             this.drawPosX = -0.5 * this.Width;
             // The sprite registers with the model and draws once so the ball starts in place.
-            Reimu.usercontrol = this;
+            model.usercontrol = this;
 
 
-            this.SetProperty(Reimu);
+            this.SetProperty(model);
         }
 
         private void _model_moved(object sender, EventArgs e)
@@ -42,11 +42,11 @@ namespace YukkuriAttack02.Sprite.Characters
         /// <summary>
         /// The ball has no status images, flip or Z index; only its position follows the model.
         /// </summary>
-        private void SetProperty(Model.Characters.Ball Reimu)
+        private void SetProperty(Model.Characters.Ball model)
         {
             // position
-            this.SetValue(Canvas.LeftProperty, Reimu.position.X + this.drawPosX);
-            this.SetValue(Canvas.TopProperty, Reimu.position.Y + this.drawPosY);
+            this.SetValue(Canvas.LeftProperty, model.position.X + this.drawPosX);
+            this.SetValue(Canvas.TopProperty, model.position.Y + this.drawPosY);
         }
     }
 }

@@ -18,21 +18,21 @@ namespace YukkuriAttack02.Sprite.Characters
         /// <summary>
         /// initialize dos marisa sprite
         /// </summary>
-        /// <param name="Reimu"></param>
-        public DosMarisa(Model.Characters.DosMarisa Reimu)
+        /// <param name="model"></param>
+        public DosMarisa(Model.Characters.DosMarisa model)
         {
             // InitializeComponent runs first so that Width and Height come from the XAML.
             InitializeComponent();
 
             // The sprite subscribes to Moved, registers itself with the model, and draws once so
             // it starts in place.
-            Reimu.Moved += new System.EventHandler(_model_moved);
+            model.Moved += new System.EventHandler(_model_moved);
             this.drawPosY = -this.Height;
             this.drawPosX = -0.5 * this.Width;
-            Reimu.usercontrol = this;
+            model.usercontrol = this;
 
 
-            this.SetProperty(Reimu);
+            this.SetProperty(model);
         }
 
         private void _model_moved(object sender, EventArgs e)
@@ -44,15 +44,15 @@ namespace YukkuriAttack02.Sprite.Characters
         /// This method shows one image per status, mirrors the sprite for direction, and sets the Z
         /// index from Y so that lower sprites draw in front.
         /// </summary>
-        private void SetProperty(Model.Characters.DosMarisa Reimu)
+        private void SetProperty(Model.Characters.DosMarisa model)
         {
             // change img
-            switch (Reimu.status)
+            switch (model.status)
             {
                 case Model.Characters.Yukkuri.Status.moving:
                     // This hop is twice the height used by the other characters: |cos(substatus ×
                     // 3°)| × 50, from 0 to 50 px. Substatus 0 gives 50 and 30 gives 0.
-                    double top = Math.Abs(Math.Cos(((double)Reimu.substatus) * 3 * Math.PI / (180)) * 50);
+                    double top = Math.Abs(Math.Cos(((double)model.substatus) * 3 * Math.PI / (180)) * 50);
                     this.ImageMoving.SetValue(Canvas.TopProperty, -top);
 
                     this.ImageMoving.Visibility = Visibility.Visible;
@@ -63,8 +63,8 @@ namespace YukkuriAttack02.Sprite.Characters
                     ScaleTransform scale = new ScaleTransform();
                     // The pulse scales to 1 + 0.2·cos(substatus × 4°), between 0.8 and 1.2.
                     // Substatus 0 gives 1.2 and 45 gives 0.8.
-                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
-                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
                     this.ImageEating.RenderTransform = scale;
 
                     this.ImageMoving.Visibility = Visibility.Collapsed;
@@ -82,7 +82,7 @@ namespace YukkuriAttack02.Sprite.Characters
 
             // img direction
             ScaleTransform animation = new ScaleTransform();
-            switch (Reimu.direction)
+            switch (model.direction)
             {
                 case Model.Characters.Yukkuri.Direction.right:
                     // The artwork faces left; -1 mirrors it.
@@ -97,9 +97,9 @@ namespace YukkuriAttack02.Sprite.Characters
             this.RenderTransform = animation;
 
             // position
-            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(Reimu.position.Y));
-            this.SetValue(Canvas.LeftProperty, Reimu.position.X + this.drawPosX);
-            this.SetValue(Canvas.TopProperty, Reimu.position.Y + this.drawPosY);
+            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(model.position.Y));
+            this.SetValue(Canvas.LeftProperty, model.position.X + this.drawPosX);
+            this.SetValue(Canvas.TopProperty, model.position.Y + this.drawPosY);
         }
     }
 }

@@ -18,20 +18,20 @@ namespace YukkuriAttack02.Sprite.Characters
         private double drawPosY;
         private double drawPosX;
 
-        public Marisa(Model.Characters.Marisa Reimu)
+        public Marisa(Model.Characters.Marisa model)
         {
             // InitializeComponent runs first so that Width and Height below come from the XAML.
             InitializeComponent();
 
-            Reimu.Moved += new System.EventHandler(_model_moved);
+            model.Moved += new System.EventHandler(_model_moved);
             this.drawPosY = -this.Height;
             this.drawPosX = -0.5 * this.Width;
             // The model keeps this control, and later Moved events redraw it. The first draw
             // happens here so the sprite is placed before any move.
-            Reimu.usercontrol = this;
+            model.usercontrol = this;
 
 
-            this.SetProperty(Reimu);
+            this.SetProperty(model);
         }
 
         private void _model_moved(object sender, EventArgs e)
@@ -44,15 +44,15 @@ namespace YukkuriAttack02.Sprite.Characters
         /// direction, and sets the Z index from Y so that characters lower on the field draw over
         /// those above them.
         /// </summary>
-        private void SetProperty(Model.Characters.Marisa Reimu)
+        private void SetProperty(Model.Characters.Marisa model)
         {
-            switch(Reimu.status)
+            switch(model.status)
             {
                 case Model.Characters.Yukkuri.Status.moving:
                     // The hop height is |cos(substatus × 3°)| × 25, which runs from 0 to 25 px
                     // with a period of 60 steps. Substatus 0 gives 25 px up, 30 gives 0 (on the
                     // ground), and 60 gives 25 again.
-                    double top = Math.Abs(Math.Cos(((double)Reimu.substatus) * 3 * Math.PI / (180)) * 25);
+                    double top = Math.Abs(Math.Cos(((double)model.substatus) * 3 * Math.PI / (180)) * 25);
                     this.ImageMoving.SetValue(Canvas.TopProperty,-top);
                     this.ImageMoving.Visibility = Visibility.Visible;
                     this.ImageEating.Visibility = Visibility.Collapsed;
@@ -63,8 +63,8 @@ namespace YukkuriAttack02.Sprite.Characters
                     // The eating pulse scales both axes to 1 + 0.2·cos(substatus × 4°), which runs
                     // from 0.8 to 1.2 with a period of 90 steps. Substatus 0 gives 1.2 and 45
                     // gives 0.8.
-                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
-                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
                     this.ImageEating.RenderTransform = scale;
                     this.ImageMoving.Visibility = Visibility.Collapsed;
                     this.ImageEating.Visibility = Visibility.Visible;
@@ -80,7 +80,7 @@ namespace YukkuriAttack02.Sprite.Characters
 
             // img direction
             ScaleTransform animation = new ScaleTransform();
-            switch (Reimu.direction)
+            switch (model.direction)
             {
                 case Model.Characters.Yukkuri.Direction.right:
                     // ScaleX is -1 for right and 1 for left, so the artwork faces left unflipped.
@@ -95,10 +95,10 @@ namespace YukkuriAttack02.Sprite.Characters
             this.RenderTransform = animation;
 
             // position
-            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(Reimu.position.Y));
+            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(model.position.Y));
             // Only this control's Left and Top move; the image offsets above are relative to it.
-            this.SetValue(Canvas.LeftProperty, Reimu.position.X + this.drawPosX);
-            this.SetValue(Canvas.TopProperty, Reimu.position.Y + this.drawPosY);
+            this.SetValue(Canvas.LeftProperty, model.position.X + this.drawPosX);
+            this.SetValue(Canvas.TopProperty, model.position.Y + this.drawPosY);
         }
     }
 }

@@ -20,24 +20,24 @@ namespace YukkuriAttack02.Sprite.Characters
         /// ゆっくりマツバさんのユーザーコントロールクラス
         /// Modelの描画を行い、Click→Modelのやられメソッドを呼び出す。
         /// </summary>
-        public Matsuba(YukkuriAttack02.Model.Characters.Matsuba Reimu)
+        public Matsuba(YukkuriAttack02.Model.Characters.Matsuba model)
         {
             // XAMLで定義された情報の読み込み
             InitializeComponent();
 
             // --------- 以下カスタマイズ部分 ---------
 
-            Reimu.Moved += new EventHandler(_model_moved);
+            model.Moved += new EventHandler(_model_moved);
 
             // Reads the Height and Width that the XAML sets, so it must follow InitializeComponent.
             drawPosY = -this.Height;
             drawPosX = -0.5 * this.Width;   // 画像の横幅の半分だけずらす。
 
             // The model keeps a reference back to this view.
-            Reimu.usercontrol = this;
+            model.usercontrol = this;
 
             // Draws once right away, so the sprite is correct before the first Moved event.
-            SetProperty(Reimu);
+            SetProperty(model);
         }
 
         private void _model_moved(object sender, EventArgs e)
@@ -47,10 +47,10 @@ namespace YukkuriAttack02.Sprite.Characters
             SetProperty((YukkuriAttack02.Model.Characters.Matsuba) sender);
         }
 
-        private void SetProperty(YukkuriAttack02.Model.Characters.Matsuba Reimu)
+        private void SetProperty(YukkuriAttack02.Model.Characters.Matsuba model)
         {
             // 画像の変更を引き受ける
-            switch (Reimu.status)
+            switch (model.status)
             {
                 // 通常
                 case Yukkuri.Status.moving:
@@ -64,8 +64,8 @@ namespace YukkuriAttack02.Sprite.Characters
                     ScaleTransform scaleTransform02 = new ScaleTransform();
                     // Pulses between 0.8 and 1.2 times size; the full cycle takes 90 substatus
                     // steps, at 4 degrees per step.
-                    scaleTransform02.ScaleX = 1.0 + 0.2 * Math.Cos(Reimu.substatus * 4 * Math.PI / 180);
-                    scaleTransform02.ScaleY = 1.0 + 0.2 * Math.Cos(Reimu.substatus * 4 * Math.PI / 180);
+                    scaleTransform02.ScaleX = 1.0 + 0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180);
+                    scaleTransform02.ScaleY = 1.0 + 0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180);
                     ImageEating.RenderTransform = scaleTransform02;
 
                     ImageMoving.Visibility = System.Windows.Visibility.Collapsed;
@@ -83,7 +83,7 @@ namespace YukkuriAttack02.Sprite.Characters
 
             ScaleTransform scaleTransform = new ScaleTransform();
             // Any other direction leaves ScaleX at its default of 1.
-            switch (Reimu.direction)
+            switch (model.direction)
             {
                 //進行方向左向き
                 case Yukkuri.Direction.right:
@@ -101,9 +101,9 @@ namespace YukkuriAttack02.Sprite.Characters
             RenderTransform = scaleTransform;
 
             // 座標位置の変更を引き受ける
-            SetValue(Canvas.ZIndexProperty, System.Convert.ToInt32(Reimu.position.Y));
-            SetValue(Canvas.LeftProperty, Reimu.position.X + drawPosX);
-            SetValue(Canvas.TopProperty, Reimu.position.Y + drawPosY);
+            SetValue(Canvas.ZIndexProperty, System.Convert.ToInt32(model.position.Y));
+            SetValue(Canvas.LeftProperty, model.position.X + drawPosX);
+            SetValue(Canvas.TopProperty, model.position.Y + drawPosY);
 
         }
 

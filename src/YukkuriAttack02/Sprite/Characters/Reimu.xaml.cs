@@ -22,20 +22,20 @@ namespace YukkuriAttack02.Sprite.Characters
         /// <summary>
         /// initialize reimu sprite
         /// </summary>
-        /// <param name="Reimu"></param>
-        public Reimu(Model.Characters.Reimu Reimu)
+        /// <param name="model"></param>
+        public Reimu(Model.Characters.Reimu model)
         {
             InitializeComponent();
 
             // The sprite subscribes to Moved, registers itself with the model, and then draws once
             // so it starts in place.
-            Reimu.Moved += new System.EventHandler(_model_moved);
+            model.Moved += new System.EventHandler(_model_moved);
             this.drawPosY = -this.Height;
             this.drawPosX = -0.5 * this.Width;
-            Reimu.usercontrol = this;
+            model.usercontrol = this;
 
 
-            this.SetProperty(Reimu);
+            this.SetProperty(model);
         }
 
         private void _model_moved(object sender, EventArgs e)
@@ -47,10 +47,10 @@ namespace YukkuriAttack02.Sprite.Characters
         /// Whatever the status, only the moving image is shown, so this character never switches to
         /// its eating or hurt look.
         /// </summary>
-        private void SetProperty(Model.Characters.Reimu Reimu)
+        private void SetProperty(Model.Characters.Reimu model)
         {
             // change img
-            double top = Math.Abs(Math.Cos(((double)Reimu.substatus) * 3 * Math.PI / (180)) * 25);
+            double top = Math.Abs(Math.Cos(((double)model.substatus) * 3 * Math.PI / (180)) * 25);
             // The hop is |cos(substatus × 3°)| × 25 px, so substatus 0 gives 25 px up and 30 gives
             // 0.
             this.ImageMoving.SetValue(Canvas.TopProperty, -top);
@@ -60,7 +60,7 @@ namespace YukkuriAttack02.Sprite.Characters
 
             // img direction
             ScaleTransform animation = new ScaleTransform();
-            switch (Reimu.direction)
+            switch (model.direction)
             {
                 case Model.Characters.Yukkuri.Direction.right:
                     // The artwork faces left; -1 mirrors it about the centre set below.
@@ -74,10 +74,10 @@ namespace YukkuriAttack02.Sprite.Characters
             this.RenderTransform = animation;
 
             // position
-            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(Reimu.position.Y));
+            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(model.position.Y));
             // The Z index is set from Y just above, so sprites lower on the field draw in front.
-            this.SetValue(Canvas.LeftProperty, Reimu.position.X + this.drawPosX);
-            this.SetValue(Canvas.TopProperty, Reimu.position.Y + this.drawPosY);
+            this.SetValue(Canvas.LeftProperty, model.position.X + this.drawPosX);
+            this.SetValue(Canvas.TopProperty, model.position.Y + this.drawPosY);
         }
     }
 }

@@ -18,21 +18,21 @@ namespace YukkuriAttack02.Sprite.Characters
         /// <summary>
         /// initialize sui reimu sprite
         /// </summary>
-        /// <param name="Reimu"></param>
-        public SuiReimu(Model.Characters.SuiReimu Reimu)
+        /// <param name="model"></param>
+        public SuiReimu(Model.Characters.SuiReimu model)
         {
             // InitializeComponent runs first so that Width and Height come from the XAML.
             InitializeComponent();
 
             // The sprite subscribes to Moved, registers itself with the model, and draws once so
             // it starts in place.
-            Reimu.Moved += new System.EventHandler(_model_moved);
+            model.Moved += new System.EventHandler(_model_moved);
             this.drawPosY = -this.Height;
             this.drawPosX = -0.5 * this.Width;
-            Reimu.usercontrol = this;
+            model.usercontrol = this;
 
 
-            this.SetProperty(Reimu);
+            this.SetProperty(model);
         }
 
         private void _model_moved(object sender, EventArgs e)
@@ -44,10 +44,10 @@ namespace YukkuriAttack02.Sprite.Characters
         /// The image named suii is never changed here, so it keeps its XAML state under every
         /// status.
         /// </summary>
-        private void SetProperty(Model.Characters.SuiReimu Reimu)
+        private void SetProperty(Model.Characters.SuiReimu model)
         {
             // change img
-            switch (Reimu.status)
+            switch (model.status)
             {
                 // This character does not hop; the moving image keeps its XAML position.
                 case Model.Characters.Yukkuri.Status.moving:
@@ -59,8 +59,8 @@ namespace YukkuriAttack02.Sprite.Characters
                     ScaleTransform scale = new ScaleTransform();
                     // The pulse scales to 1 + 0.2·cos(substatus × 4°), between 0.8 and 1.2.
                     // Substatus 0 gives 1.2 and 45 gives 0.8.
-                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
-                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)Reimu.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
                     this.ImageEating.RenderTransform = scale;
                     this.ImageMoving.Visibility = Visibility.Collapsed;
                     this.ImageEating.Visibility = Visibility.Visible;
@@ -75,7 +75,7 @@ namespace YukkuriAttack02.Sprite.Characters
 
             // img direction
             ScaleTransform animation = new ScaleTransform();
-            switch (Reimu.direction)
+            switch (model.direction)
             {
                 case Model.Characters.Yukkuri.Direction.right:
                     // The artwork faces left; -1 mirrors it about the centre set below.
@@ -89,10 +89,10 @@ namespace YukkuriAttack02.Sprite.Characters
             this.RenderTransform = animation;
 
             // position
-            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(Reimu.position.Y));
+            this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(model.position.Y));
             // The Z index is set from Y just above, so sprites lower on the field draw in front.
-            this.SetValue(Canvas.LeftProperty, Reimu.position.X + this.drawPosX);
-            this.SetValue(Canvas.TopProperty, Reimu.position.Y + this.drawPosY);
+            this.SetValue(Canvas.LeftProperty, model.position.X + this.drawPosX);
+            this.SetValue(Canvas.TopProperty, model.position.Y + this.drawPosY);
         }
     }
 }
