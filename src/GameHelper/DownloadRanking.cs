@@ -116,7 +116,7 @@ namespace GameHelper
 
             if (e.Error != null)
             {
-                this.OnError((e.Error).ToString());
+                this.OnError(e.Error.ToString());
                 return;
             }
 
@@ -145,7 +145,7 @@ namespace GameHelper
                                           Rank = temprank++,
                                           date = (string)ranking_response.Attribute("date"),
                                           Name = (string)ranking_response.Attribute("name"),
-                                          Score = string.Format("{0}", uint.Parse((string)ranking_response.Attribute("score")).ToString("N0", CultureInfo.InvariantCulture)),
+                                          Score = uint.Parse((string)ranking_response.Attribute("score")).ToString("N0", CultureInfo.InvariantCulture),
                                           host = (string)ranking_response.Attribute("host"),
                                       };
                     var resultList = rankingResponse.ToList();

@@ -24,8 +24,7 @@ namespace YukkuriAttack02
                 score = value;
                 // The number is formatted with invariant group separators, for example 12345
                 // becomes "12,345".
-                ScoreText.Text = ScoreText.Text = string.Format("{0}",
-                        score.ToString("N0", CultureInfo.InvariantCulture));
+                ScoreText.Text = score.ToString("N0", CultureInfo.InvariantCulture);
             }
         }
 

@@ -396,7 +396,7 @@ namespace YukkuriAttack02
             else if (status == Status.GameOver)
             {
                 CompositionTarget.Rendering -= CompositionTarget_Rendering;
-                PageSwitcher Parent = (this.Parent as PageSwitcher);
+                PageSwitcher Parent = this.Parent as PageSwitcher;
                 GameOver gameover = new GameOver(Parent);
                 gameover.Score = score;
                 // The stored high score is a thousands-grouped invariant string, so it is parsed
@@ -405,7 +405,7 @@ namespace YukkuriAttack02
                 uint oldscore = UInt32.Parse(HighScore._highestScore,System.Globalization.NumberStyles.AllowThousands,System.Globalization.CultureInfo.InvariantCulture);
                 if (newscore > oldscore)
                 { 
-                    HighScore._highestScore = string.Format("{0}",score.ToString("N0",System.Globalization.CultureInfo.InvariantCulture));
+                    HighScore._highestScore = score.ToString("N0",System.Globalization.CultureInfo.InvariantCulture);
                     HighScore.WriteOutHighScore();
                     gameover.IsNewHighScore = true;
                 }
@@ -462,7 +462,7 @@ namespace YukkuriAttack02
                     if (Stage > Def.StageData.Stagedatas.Count)
                     {
                         CompositionTarget.Rendering -= CompositionTarget_Rendering;
-                        PageSwitcher Parent = (this.Parent as PageSwitcher);
+                        PageSwitcher Parent = this.Parent as PageSwitcher;
                         GameOver gameover = new GameOver(Parent);
                         gameover.IsAllClear = true;
                         gameover.Score = score;
@@ -470,7 +470,7 @@ namespace YukkuriAttack02
                         uint oldscore = UInt32.Parse(HighScore._highestScore, System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
                         if (newscore > oldscore)
                         {
-                            HighScore._highestScore = string.Format("{0}", score.ToString("N0", System.Globalization.CultureInfo.InvariantCulture));
+                            HighScore._highestScore = score.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
                             HighScore.WriteOutHighScore();
                             gameover.IsNewHighScore = true;
                         }
@@ -483,7 +483,7 @@ namespace YukkuriAttack02
                      
                 }
             }
-            ScoreText.Text = string.Format("{0}",score.ToString("N0",System.Globalization.CultureInfo.InvariantCulture));
+            ScoreText.Text = score.ToString("N0",System.Globalization.CultureInfo.InvariantCulture);
             BallText.Text = numofballs.ToString();
         }
         #region

@@ -31,8 +31,7 @@ namespace YukkuriAttack02.Model.Characters
 
         public Yukkuri()
         { 
-            CollisionCircle _collision = new CollisionCircle(this);
-            this.collision = _collision;
+            this.collision = new CollisionCircle(this);
             this.life = 1;
             this.substatus = random.Next(60);
         }

@@ -52,7 +52,7 @@ namespace YukkuriAttack02.Sprite.Characters
                 case Model.Characters.Yukkuri.Status.moving:
                     // This hop is twice the height used by the other characters: |cos(substatus ×
                     // 3°)| × 50, from 0 to 50 px. Substatus 0 gives 50 and 30 gives 0.
-                    double top = Math.Abs(Math.Cos(((double)model.substatus) * 3 * Math.PI / (180)) * 50);
+                    double top = Math.Abs(Math.Cos(model.substatus * 3 * Math.PI / 180) * 50);
                     this.ImageMoving.SetValue(Canvas.TopProperty, -top);
 
                     this.ImageMoving.Visibility = Visibility.Visible;
@@ -63,8 +63,8 @@ namespace YukkuriAttack02.Sprite.Characters
                     ScaleTransform scale = new ScaleTransform();
                     // The pulse scales to 1 + 0.2·cos(substatus × 4°), between 0.8 and 1.2.
                     // Substatus 0 gives 1.2 and 45 gives 0.8.
-                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
-                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180));
+                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180));
                     this.ImageEating.RenderTransform = scale;
 
                     this.ImageMoving.Visibility = Visibility.Collapsed;

@@ -52,7 +52,7 @@ namespace YukkuriAttack02.Sprite.Characters
                     // The hop height is |cos(substatus × 3°)| × 25, which runs from 0 to 25 px
                     // with a period of 60 steps. Substatus 0 gives 25 px up, 30 gives 0 (on the
                     // ground), and 60 gives 25 again.
-                    double top = Math.Abs(Math.Cos(((double)model.substatus) * 3 * Math.PI / (180)) * 25);
+                    double top = Math.Abs(Math.Cos(model.substatus * 3 * Math.PI / 180) * 25);
                     this.ImageMoving.SetValue(Canvas.TopProperty,-top);
                     this.ImageMoving.Visibility = Visibility.Visible;
                     this.ImageEating.Visibility = Visibility.Collapsed;
@@ -63,8 +63,8 @@ namespace YukkuriAttack02.Sprite.Characters
                     // The eating pulse scales both axes to 1 + 0.2·cos(substatus × 4°), which runs
                     // from 0.8 to 1.2 with a period of 90 steps. Substatus 0 gives 1.2 and 45
                     // gives 0.8.
-                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
-                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180));
+                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180));
                     this.ImageEating.RenderTransform = scale;
                     this.ImageMoving.Visibility = Visibility.Collapsed;
                     this.ImageEating.Visibility = Visibility.Visible;

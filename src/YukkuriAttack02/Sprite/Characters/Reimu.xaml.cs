@@ -50,7 +50,7 @@ namespace YukkuriAttack02.Sprite.Characters
         private void SetProperty(Model.Characters.Reimu model)
         {
             // change img
-            double top = Math.Abs(Math.Cos(((double)model.substatus) * 3 * Math.PI / (180)) * 25);
+            double top = Math.Abs(Math.Cos(model.substatus * 3 * Math.PI / 180) * 25);
             // The hop is |cos(substatus × 3°)| × 25 px, so substatus 0 gives 25 px up and 30 gives
             // 0.
             this.ImageMoving.SetValue(Canvas.TopProperty, -top);

@@ -59,8 +59,8 @@ namespace YukkuriAttack02.Sprite.Characters
                     ScaleTransform scale = new ScaleTransform();
                     // The pulse scales to 1 + 0.2·cos(substatus × 4°), between 0.8 and 1.2.
                     // Substatus 0 gives 1.2 and 45 gives 0.8.
-                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
-                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(((double)model.substatus) * 4 * Math.PI / (180)));
+                    scale.ScaleX = 1.0 + (0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180));
+                    scale.ScaleY = 1.0 + (0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180));
                     this.ImageEating.RenderTransform = scale;
                     this.ImageMoving.Visibility = Visibility.Collapsed;
                     this.ImageEating.Visibility = Visibility.Visible;
