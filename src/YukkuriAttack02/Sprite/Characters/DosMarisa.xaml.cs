@@ -81,20 +81,20 @@ namespace YukkuriAttack02.Sprite.Characters
             
 
             // img direction
-            ScaleTransform animation = new ScaleTransform();
+            ScaleTransform flip = new ScaleTransform();
             switch (model.direction)
             {
                 case Model.Characters.Yukkuri.Direction.right:
                     // The artwork faces left; -1 mirrors it.
-                    animation.ScaleX = -1;
+                    flip.ScaleX = -1;
                     break;
                 case Model.Characters.Yukkuri.Direction.left:
-                    animation.ScaleX = 1;
+                    flip.ScaleX = 1;
                     break;
             }
             // The flip is centred on half the width so the sprite stays in place.
-            animation.CenterX = this.Width / 2;
-            this.RenderTransform = animation;
+            flip.CenterX = this.Width / 2;
+            this.RenderTransform = flip;
 
             // position
             this.SetValue(Canvas.ZIndexProperty, Convert.ToInt32(model.position.Y));

@@ -61,12 +61,12 @@ namespace YukkuriAttack02.Sprite.Characters
 
                 // 回復
                 case Yukkuri.Status.eating:
-                    ScaleTransform scaleTransform02 = new ScaleTransform();
+                    ScaleTransform scale = new ScaleTransform();
                     // Pulses between 0.8 and 1.2 times size; the full cycle takes 90 substatus
                     // steps, at 4 degrees per step.
-                    scaleTransform02.ScaleX = 1.0 + 0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180);
-                    scaleTransform02.ScaleY = 1.0 + 0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180);
-                    ImageEating.RenderTransform = scaleTransform02;
+                    scale.ScaleX = 1.0 + 0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180);
+                    scale.ScaleY = 1.0 + 0.2 * Math.Cos(model.substatus * 4 * Math.PI / 180);
+                    ImageEating.RenderTransform = scale;
 
                     ImageMoving.Visibility = System.Windows.Visibility.Collapsed;
                     ImageEating.Visibility = System.Windows.Visibility.Visible;
@@ -81,7 +81,7 @@ namespace YukkuriAttack02.Sprite.Characters
                     break;
             }
 
-            ScaleTransform scaleTransform = new ScaleTransform();
+            ScaleTransform flip = new ScaleTransform();
             // Any other direction leaves ScaleX at its default of 1.
             switch (model.direction)
             {
@@ -89,16 +89,16 @@ namespace YukkuriAttack02.Sprite.Characters
                 case Yukkuri.Direction.right:
                     // A scale of -1 mirrors the sprite; CenterX at half the width keeps the
                     // mirrored image in place.
-                    scaleTransform.ScaleX = -1.0;
+                    flip.ScaleX = -1.0;
                     break;
 
                 //進行方向右向き
                 case Yukkuri.Direction.left:
-                    scaleTransform.ScaleX = 1.0;
+                    flip.ScaleX = 1.0;
                     break;
             }
-            scaleTransform.CenterX = this.Width / 2.0;
-            RenderTransform = scaleTransform;
+            flip.CenterX = this.Width / 2.0;
+            RenderTransform = flip;
 
             // 座標位置の変更を引き受ける
             SetValue(Canvas.ZIndexProperty, System.Convert.ToInt32(model.position.Y));
